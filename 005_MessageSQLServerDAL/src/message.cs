@@ -44,7 +44,7 @@ namespace Message.SQLServerDAL
 		public Message.Model.messageInfo[] GetMessages()
 		{
 			ArrayList al=new ArrayList();
-			SqlDataReader dr=SQLHelper.ExecuteReader (SQLHelper.Conn,CommandType.Text,SELECT_MESSAGES);
+			using SqlDataReader dr=SQLHelper.ExecuteReader (SQLHelper.Conn,CommandType.Text,SELECT_MESSAGES);
 			while(dr.Read()){
 				// Column 4 is answer.id, which is DBNull only when the join found no reply, so it
 				// decides which constructor applies.
@@ -127,7 +127,7 @@ namespace Message.SQLServerDAL
 		{
 			SqlParameter parm=new SqlParameter(PARM_MESSAGEID,SqlDbType.Int,4);
 			parm.Value=id;
-			SqlDataReader dr= SQLHelper.ExecuteReader (SQLHelper.Conn,CommandType.Text,SELECT_MESSAGE,parm);
+			using SqlDataReader dr= SQLHelper.ExecuteReader (SQLHelper.Conn,CommandType.Text,SELECT_MESSAGE,parm);
 			// The id is matched with equality, so at most the first row read is used.
 			if(dr.Read()){
 				return new Message.Model.messageInfo(dr.GetInt32(0),dr.GetString(1));

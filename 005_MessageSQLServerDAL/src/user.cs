@@ -26,7 +26,7 @@ namespace Message.SQLServerDAL
 													 };
 			parms[0].Value = username;
 			parms[1].Value = password;
-			SqlDataReader dr=DBUtility.SQLHelper.ExecuteReader (DBUtility.SQLHelper.Conn,CommandType.Text,SELECT_USER,parms);
+			using SqlDataReader dr=DBUtility.SQLHelper.ExecuteReader (DBUtility.SQLHelper.Conn,CommandType.Text,SELECT_USER,parms);
 			if(dr.Read()){
 				// With SELECT *, these indexes follow the column order of the userinfo table, so
 				// reordering its columns changes which value goes where.
