@@ -18,7 +18,7 @@ namespace Message.SQLServerDAL
         public messageInfo[] GetMessages()
         {
             ArrayList arrList = new ArrayList();
-            SqlDataReader dr = SQLHelper.ExecuteReader(SQLHelper.Conn, CommandType.Text, SELECT_MESSAGES);
+            using SqlDataReader dr = SQLHelper.ExecuteReader(SQLHelper.Conn, CommandType.Text, SELECT_MESSAGES);
             // An empty result gives null, not an empty array, so callers must check for null.
             if(!dr.HasRows)
             {
@@ -28,8 +28,10 @@ namespace Message.SQLServerDAL
             while(dr.Read())
             {
                 // The constructor takes columns out of select order: id, writetime, content,
-                // username, then the answer content and time.
-                using(Message.Model.messageInfo  messageInfo=new  Message.Model.messageInfo(dr.GetInt32(0),dr.GetDateTime(3),dr.GetString(2),dr.GetString(1),dr.GetString(4),dr.GetDateTime(5)))
+                // username, then the answer id (the message id it joins on), content and time;
+                // a message with no reply has NULL answer columns and takes the constructor without them.
+                using(Message.Model.messageInfo  messageInfo=dr.IsDBNull(4)?new  Message.Model.messageInfo(dr.GetInt32(0),dr.GetDateTime(3),dr.GetString(2),dr.GetString(1))
+                    :new  Message.Model.messageInfo(dr.GetInt32(0),dr.GetDateTime(3),dr.GetString(2),dr.GetString(1),dr.GetInt32(0),dr.GetString(4),dr.GetDateTime(5)))
                 {
                     arrList.Add(messageInfo);
                 }
