@@ -19,7 +19,7 @@ namespace Message.Tests
         public StandIn()
         {
             string port = new SqlConnectionStringBuilder(SQLHelper.Conn).DataSource.Split(',')[1];
-            server = Start("python3", "stubs/sqlserver.py 005_MessageSQLServerDAL/message.sql " + port);
+            server = Start("python3", "stubs/sqlserver.py Message.SQLServerDAL/message.sql " + port);
             WaitFor(int.Parse(port));
         }
 
