@@ -23,14 +23,12 @@ namespace Message.DALFactory
 			string ClassNamespace=path+".message";			
 			// A missing assembly throws; a missing class makes CreateInstance return null, so
 			// callers get null.
-			object objType=Assembly.Load(path).CreateInstance(ClassNamespace);
-			return (IMessage)objType;
+			return (IMessage)Assembly.Load(path).CreateInstance(ClassNamespace);
 		}
 		public static IUser CreateUserInstance()
 		{
 			string ClassNamespace=path+".user";			
-			object objType=Assembly.Load(path).CreateInstance(ClassNamespace);
-			return (IUser)objType;
+			return (IUser)Assembly.Load(path).CreateInstance(ClassNamespace);
 		}
 	}
 }

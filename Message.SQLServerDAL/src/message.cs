@@ -83,7 +83,7 @@ namespace Message.SQLServerDAL
 			parms[0].Value = UserInput.MessageUser;
 			parms[1].Value = UserInput.MessageBody;
 			// Values are sent through the parameters; true only when exactly one row was inserted.
-			return SQLHelper.ExecuteNonQuery (SQLHelper.Conn,CommandType.Text,string.Format(INSERT_MESSAGE,UserInput.MessageUser,UserInput.MessageBody),parms)==1;
+			return SQLHelper.ExecuteNonQuery (SQLHelper.Conn,CommandType.Text,INSERT_MESSAGE,parms)==1;
 		}
 
 		/// <summary>

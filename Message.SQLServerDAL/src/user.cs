@@ -30,9 +30,7 @@ namespace Message.SQLServerDAL
 			if(dr.Read()){
 				// With SELECT *, these indexes follow the column order of the userinfo table, so
 				// reordering its columns changes which value goes where.
-				Message.Model.UserInfo um= new Message.Model.UserInfo(dr.GetString(0),dr.GetString(1),dr.GetString(2));
-				if(um!=null)
-					return um;
+				return new Message.Model.UserInfo(dr.GetString(0),dr.GetString(1),dr.GetString(2));
 			}
 			// Null means the name and password did not match any user.
 			return null;
