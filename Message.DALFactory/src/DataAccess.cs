@@ -20,15 +20,15 @@ namespace Message.DALFactory
 
 		public static IMessage CreateMessageInstance()
 		{
-			string ClassNamespace=path+".message";			
+			string className=path+".message";			
 			// A missing assembly throws; a missing class makes CreateInstance return null, so
 			// callers get null.
-			return (IMessage)Assembly.Load(path).CreateInstance(ClassNamespace);
+			return (IMessage)Assembly.Load(path).CreateInstance(className);
 		}
 		public static IUser CreateUserInstance()
 		{
-			string ClassNamespace=path+".user";			
-			return (IUser)Assembly.Load(path).CreateInstance(ClassNamespace);
+			string className=path+".user";			
+			return (IUser)Assembly.Load(path).CreateInstance(className);
 		}
 	}
 }
