@@ -6,16 +6,16 @@ namespace Message.BLL
     public class message
     {
 
-        private IMessage MessageList = Message.DALFactory.DataAccess.CreateMessageInstance();
+        private IMessage dal = Message.DALFactory.DataAccess.CreateMessageInstance();
 
         public Message.Model.messageInfo[] GetMessages()
         {
-            return MessageList.GetMessages();
+            return dal.GetMessages();
         }
 
         public Message.Model.messageInfo GetMessage(int id)
         {
-            return MessageList.GetMessage(id);
+            return dal.GetMessage(id);
         }
 
         /// <summary>
@@ -40,12 +40,12 @@ namespace Message.BLL
         /// </summary>
         public bool SetMessage(Message.Model.messageInfo UserInput)
         {
-            return MessageList.SetMessage(UserInput);
+            return dal.SetMessage(UserInput);
         }
 
         public void DelMessage(int id)
         {
-            MessageList.DelMessage(id);
+            dal.DelMessage(id);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Message.BLL
         /// </summary>
         public void ReaplyMessage(int id,string content)
         {
-            MessageList.ReplyMessage(id,content);
+            dal.ReplyMessage(id,content);
         }
 
     }

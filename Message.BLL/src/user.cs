@@ -9,11 +9,11 @@ namespace Message.BLL
         /// <summary>
         /// Each instance gets its own data-access object from the factory when it is constructed.
         /// </summary>
-        private IUser UserInfo = DataAccess.CreateUserInstance();
+        private IUser dal = DataAccess.CreateUserInstance();
 
         public Message.Model.UserInfo GetUser(string username, string password)
         {
-            return UserInfo.GetUser(username, password);
+            return dal.GetUser(username, password);
         }
 
 
