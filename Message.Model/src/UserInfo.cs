@@ -57,11 +57,11 @@ namespace Message.Model
                 this._privilege = value;
             }
         }
-        public UserInfo(string UserName, string PassWord, string PriviLege)
+        public UserInfo(string username, string password, string privilege)
         {
-            _username = UserName;
-            _password = PassWord;
-            _privilege = PriviLege;
+            _username = username;
+            _password = password;
+            _privilege = privilege;
         }
 
         /// <summary>
